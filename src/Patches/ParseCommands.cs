@@ -1,0 +1,123 @@
+using HarmonyLib;
+
+namespace GiveItems.Patches
+{
+    /// <summary>
+    /// The class-level attribute lets PatchAll find the method-level patches below.
+    /// </summary>
+    [HarmonyPatch]
+    internal class ParseCommands
+    {
+        /// <summary>
+        /// The postfix runs after the game's own SendMessage, so the command is read only once the
+        /// chat line has been handled.
+        /// </summary>
+        [HarmonyPatch(typeof(ChatBox), "SendMessage")]
+        private static void Postfix(ChatBox __instance, string message)
+        {
+            // Substring(1) drops the one-character prefix. For example, "/giveitem 12 5" splits
+            // into ["giveitem", "12", "5"].
+            string[] item = message.Substring(1).Split(' ');
+            // Lower-casing makes the command name case-insensitive.
+            string commandName = item[0].ToLower();
+
+            switch (commandName){
+                case "giveitem":
+                    {
+                        giveItem(__instance, item);
+                        break;
+                    }
+            }
+        }
+
+        private static void giveItem(ChatBox __instance, string[] item){
+            // Only the first character of the second word picks the mode: a digit means an item
+            // id, and anything else means a name.
+            if (char.IsDigit(item[1], 0)){
+                try{ // The item can sometimes be null
+                    if (!InventoryUI.Instance.IsInventoryFull()){
+                        // Cells are walked in order. The first empty cell or the first stack with
+                        // the same id takes the amount, and then the loop stops.
+                        foreach (InventoryCell i in InventoryUI.Instance.cells){
+                            if (i.currentItem == null){
+                                i.currentItem = ItemManager.Instance.allItems[int.Parse(item[1])];
+                                i.currentItem.amount = int.Parse(item[2]);
+                                i.UpdateCell();
+
+                                replyToExecutor(__instance, "Sucessfully gave " + item[2] + " " + ItemManager.Instance.allItems[int.Parse(item[1])].name);
+                                break;
+                            }
+                            else{
+                                if (i.currentItem.id == int.Parse(item[1])){
+                                    i.currentItem.amount += int.Parse(item[2]);
+                                    i.UpdateCell();
+
+                                    replyToExecutor(__instance, "Sucessfully gave " + item[2] + " " + ItemManager.Instance.allItems[int.Parse(item[1])].name);
+                                    break;
+                                }
+                            }
+                        }
+                    }
+                    else{
+                        replyToExecutor(__instance, "Your inventory is full!");
+                    }
+                }
+                catch (System.NullReferenceException){ // Likely outcome of trying to find an item that doesnt exist!
+                    replyToExecutor(__instance, "This item doesnt exist! (/giveitem id amount)");
+                }
+                catch{
+                    replyToExecutor(__instance, "Invalid integer put for amount! (/giveitem id amount)");
+                }
+            }
+            else{ // If its a string
+                string newItemName = item[1].Replace("_", " "); // Simple_Bato_Wrench => Simple Bato Wrench
+                if (!InventoryUI.Instance.IsInventoryFull()){
+                    foreach (InventoryCell i in InventoryUI.Instance.cells){ // Search for the item
+                        if (i.currentItem == null){
+                            // The catalogue is searched by name, ignoring case. If nothing
+                            // matches, the cell stays empty and the loop goes on to the next cell.
+                            foreach (InventoryItem j in ItemManager.Instance.allItems.Values){
+                                if (j.name.ToLower() == newItemName.ToLower()){
+                                    i.currentItem = j;
+                                    break;
+                                }
+                            }
+                            if (i.currentItem != null){
+                                i.currentItem.amount = int.Parse(item[2]);
+                                i.UpdateCell();
+
+                                replyToExecutor(__instance, "Sucessfully gave " + item[2] + " " + newItemName);
+                                break;
+                            }
+                        }
+                        else{
+                            // A stack is topped up when its name matches, ignoring case, rather
+                            // than its id.
+                            if (i.currentItem.name.ToLower() == newItemName.ToLower()){
+                                i.currentItem.amount += int.Parse(item[2]);
+                                i.UpdateCell();
+
+                                replyToExecutor(__instance, "Sucessfully gave " + item[2] + " " + newItemName);
+                                break;
+                            }
+                        }
+                    }
+                }
+                else{
+                    replyToExecutor(__instance, "Your inventory is full!");
+                }
+            }
+        }
+
+        private static void replyToExecutor(ChatBox __instance, string message){
+            // The reply is wrapped in Unity rich-text color tags and labelled with the add-on
+            // name.
+            __instance.AppendMessage(-1, "<color=white> [ Give Items ]: " + message + "<color=white>", "");
+        }
+
+        [HarmonyPatch(typeof(PlayerStatus), "Update")]
+        private static void Postfix(PlayerStatus __instance)
+        {
+        }
+    }
+}
