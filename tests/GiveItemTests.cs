@@ -44,6 +44,7 @@ public class GiveItemTests
     public void MistakesAreAnswered()
     {
         Assert.Contains("Invalid integer put for amount!", Send("/giveitem 1 many"));
+        Assert.Contains("This item doesnt exist!", Send("/giveitem 99 1"));
         foreach (var cell in Cells) cell.currentItem = new InventoryItem { id = 4 };
         Assert.Contains("Your inventory is full!", Send("/giveitem 1 1"));
     }

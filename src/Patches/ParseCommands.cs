@@ -62,7 +62,7 @@ namespace GiveItems.Patches
                         replyToExecutor(__instance, "Your inventory is full!");
                     }
                 }
-                catch (System.NullReferenceException){ // Likely outcome of trying to find an item that doesnt exist!
+                catch (System.Exception e) when (e is System.NullReferenceException || e is System.Collections.Generic.KeyNotFoundException){ // An id missing from the catalogue, or a null item: the item doesnt exist!
                     replyToExecutor(__instance, "This item doesnt exist! (/giveitem id amount)");
                 }
                 catch{
