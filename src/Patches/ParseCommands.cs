@@ -16,10 +16,10 @@ namespace GiveItems.Patches
         private static void Postfix(ChatBox __instance, string message)
         {
             // Substring(1) drops the one-character prefix. For example, "/giveitem 12 5" splits
-            // into ["giveitem", "12", "5"].
-            string[] item = message.Substring(1).Split(' ');
+            // into ["giveitem", "12", "5"]; extra spaces make no empty words.
+            string[] item = message.Substring(1).Split(new[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
             // Lower-casing makes the command name case-insensitive.
-            string commandName = item[0].ToLower();
+            string commandName = item.Length > 0 ? item[0].ToLower() : "";
 
             switch (commandName){
                 case "giveitem":
@@ -31,6 +31,10 @@ namespace GiveItems.Patches
         }
 
         private static void giveItem(ChatBox __instance, string[] item){
+            if (item.Length < 2){ // No id or name was given
+                replyToExecutor(__instance, "This item doesnt exist! (/giveitem id amount)");
+                return;
+            }
             // Only the first character of the second word picks the mode: a digit means an item
             // id, and anything else means a name.
             if (char.IsDigit(item[1], 0)){
@@ -40,8 +44,7 @@ namespace GiveItems.Patches
                         // the same id takes the amount, and then the loop stops.
                         foreach (InventoryCell i in InventoryUI.Instance.cells){
                             if (i.currentItem == null){
-                                i.currentItem = ItemManager.Instance.allItems[int.Parse(item[1])];
-                                i.currentItem.amount = int.Parse(item[2]);
+                                i.currentItem = copyWithAmount(ItemManager.Instance.allItems[int.Parse(item[1])], int.Parse(item[2]));
                                 i.UpdateCell();
 
                                 replyToExecutor(__instance, "Sucessfully gave " + item[2] + " " + ItemManager.Instance.allItems[int.Parse(item[1])].name);
@@ -71,40 +74,45 @@ namespace GiveItems.Patches
             }
             else{ // If its a string
                 string newItemName = item[1].Replace("_", " "); // Simple_Bato_Wrench => Simple Bato Wrench
-                if (!InventoryUI.Instance.IsInventoryFull()){
-                    foreach (InventoryCell i in InventoryUI.Instance.cells){ // Search for the item
-                        if (i.currentItem == null){
-                            // The catalogue is searched by name, ignoring case. If nothing
-                            // matches, the cell stays empty and the loop goes on to the next cell.
-                            foreach (InventoryItem j in ItemManager.Instance.allItems.Values){
-                                if (j.name.ToLower() == newItemName.ToLower()){
-                                    i.currentItem = j;
-                                    break;
+                try{
+                    if (!InventoryUI.Instance.IsInventoryFull()){
+                        foreach (InventoryCell i in InventoryUI.Instance.cells){ // Search for the item
+                            if (i.currentItem == null){
+                                // The catalogue is searched by name, ignoring case. If nothing
+                                // matches, the cell stays empty and the loop goes on to the next cell.
+                                foreach (InventoryItem j in ItemManager.Instance.allItems.Values){
+                                    if (j.name.ToLower() == newItemName.ToLower()){
+                                        i.currentItem = copyWithAmount(j, int.Parse(item[2]));
+                                        break;
+                                    }
+                                }
+                                if (i.currentItem != null){
+                                    i.UpdateCell();
+
+                                    replyToExecutor(__instance, "Sucessfully gave " + item[2] + " " + newItemName);
+                                    return;
                                 }
                             }
-                            if (i.currentItem != null){
-                                i.currentItem.amount = int.Parse(item[2]);
-                                i.UpdateCell();
+                            else{
+                                // A stack is topped up when its name matches, ignoring case, rather
+                                // than its id.
+                                if (i.currentItem.name.ToLower() == newItemName.ToLower()){
+                                    i.currentItem.amount += int.Parse(item[2]);
+                                    i.UpdateCell();
 
-                                replyToExecutor(__instance, "Sucessfully gave " + item[2] + " " + newItemName);
-                                break;
+                                    replyToExecutor(__instance, "Sucessfully gave " + item[2] + " " + newItemName);
+                                    return;
+                                }
                             }
                         }
-                        else{
-                            // A stack is topped up when its name matches, ignoring case, rather
-                            // than its id.
-                            if (i.currentItem.name.ToLower() == newItemName.ToLower()){
-                                i.currentItem.amount += int.Parse(item[2]);
-                                i.UpdateCell();
-
-                                replyToExecutor(__instance, "Sucessfully gave " + item[2] + " " + newItemName);
-                                break;
-                            }
-                        }
+                        replyToExecutor(__instance, "This item doesnt exist! (/giveitem Item_Name amount)");
+                    }
+                    else{
+                        replyToExecutor(__instance, "Your inventory is full!");
                     }
                 }
-                else{
-                    replyToExecutor(__instance, "Your inventory is full!");
+                catch{
+                    replyToExecutor(__instance, "Invalid integer put for amount! (/giveitem Item_Name amount)");
                 }
             }
         }
@@ -112,7 +120,14 @@ namespace GiveItems.Patches
         private static void replyToExecutor(ChatBox __instance, string message){
             // The reply is wrapped in Unity rich-text color tags and labelled with the add-on
             // name.
-            __instance.AppendMessage(-1, "<color=white> [ Give Items ]: " + message + "<color=white>", "");
+            __instance.AppendMessage(-1, "<color=white> [ Give Items ]: " + message + "</color>", "");
+        }
+
+        private static InventoryItem copyWithAmount(InventoryItem item, int amount){
+            // Each cell gets its own copy, so the catalogue's item and other cells keep their amounts.
+            InventoryItem copy = (InventoryItem)typeof(object).GetMethod("MemberwiseClone", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(item, null);
+            copy.amount = amount;
+            return copy;
         }
 
         [HarmonyPatch(typeof(PlayerStatus), "Update")]
