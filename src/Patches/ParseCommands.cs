@@ -17,45 +17,45 @@ namespace GiveItems.Patches
         {
             // Substring(1) drops the one-character prefix. For example, "/giveitem 12 5" splits
             // into ["giveitem", "12", "5"]; extra spaces make no empty words.
-            string[] item = message.Substring(1).Split(new[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
+            string[] args = message.Substring(1).Split(new[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
             // Lower-casing makes the command name case-insensitive.
-            string commandName = item.Length > 0 ? item[0].ToLower() : "";
+            string commandName = args.Length > 0 ? args[0].ToLower() : "";
 
             switch (commandName){
                 case "giveitem":
                     {
-                        giveItem(__instance, item);
+                        giveItem(__instance, args);
                         break;
                     }
             }
         }
 
-        private static void giveItem(ChatBox __instance, string[] item){
-            if (item.Length < 2){ // No id or name was given
+        private static void giveItem(ChatBox __instance, string[] args){
+            if (args.Length < 2){ // No id or name was given
                 replyToExecutor(__instance, "This item doesnt exist! (/giveitem id amount)");
                 return;
             }
             // Only the first character of the second word picks the mode: a digit means an item
             // id, and anything else means a name.
-            if (char.IsDigit(item[1], 0)){
+            if (char.IsDigit(args[1], 0)){
                 try{ // The item can sometimes be null
                     if (!InventoryUI.Instance.IsInventoryFull()){
                         // Cells are walked in order. The first empty cell or the first stack with
                         // the same id takes the amount, and then the loop stops.
                         foreach (InventoryCell i in InventoryUI.Instance.cells){
                             if (i.currentItem == null){
-                                i.currentItem = copyWithAmount(ItemManager.Instance.allItems[int.Parse(item[1])], int.Parse(item[2]));
+                                i.currentItem = copyWithAmount(ItemManager.Instance.allItems[int.Parse(args[1])], int.Parse(args[2]));
                                 i.UpdateCell();
 
-                                replyToExecutor(__instance, "Sucessfully gave " + item[2] + " " + ItemManager.Instance.allItems[int.Parse(item[1])].name);
+                                replyToExecutor(__instance, "Sucessfully gave " + args[2] + " " + ItemManager.Instance.allItems[int.Parse(args[1])].name);
                                 break;
                             }
                             else{
-                                if (i.currentItem.id == int.Parse(item[1])){
-                                    i.currentItem.amount += int.Parse(item[2]);
+                                if (i.currentItem.id == int.Parse(args[1])){
+                                    i.currentItem.amount += int.Parse(args[2]);
                                     i.UpdateCell();
 
-                                    replyToExecutor(__instance, "Sucessfully gave " + item[2] + " " + ItemManager.Instance.allItems[int.Parse(item[1])].name);
+                                    replyToExecutor(__instance, "Sucessfully gave " + args[2] + " " + ItemManager.Instance.allItems[int.Parse(args[1])].name);
                                     break;
                                 }
                             }
@@ -73,7 +73,7 @@ namespace GiveItems.Patches
                 }
             }
             else{ // If its a string
-                string newItemName = item[1].Replace("_", " "); // Simple_Bato_Wrench => Simple Bato Wrench
+                string newItemName = args[1].Replace("_", " "); // Simple_Bato_Wrench => Simple Bato Wrench
                 try{
                     if (!InventoryUI.Instance.IsInventoryFull()){
                         foreach (InventoryCell i in InventoryUI.Instance.cells){ // Search for the item
@@ -82,14 +82,14 @@ namespace GiveItems.Patches
                                 // matches, the cell stays empty and the loop goes on to the next cell.
                                 foreach (InventoryItem j in ItemManager.Instance.allItems.Values){
                                     if (j.name.ToLower() == newItemName.ToLower()){
-                                        i.currentItem = copyWithAmount(j, int.Parse(item[2]));
+                                        i.currentItem = copyWithAmount(j, int.Parse(args[2]));
                                         break;
                                     }
                                 }
                                 if (i.currentItem != null){
                                     i.UpdateCell();
 
-                                    replyToExecutor(__instance, "Sucessfully gave " + item[2] + " " + newItemName);
+                                    replyToExecutor(__instance, "Sucessfully gave " + args[2] + " " + newItemName);
                                     return;
                                 }
                             }
@@ -97,10 +97,10 @@ namespace GiveItems.Patches
                                 // A stack is topped up when its name matches, ignoring case, rather
                                 // than its id.
                                 if (i.currentItem.name.ToLower() == newItemName.ToLower()){
-                                    i.currentItem.amount += int.Parse(item[2]);
+                                    i.currentItem.amount += int.Parse(args[2]);
                                     i.UpdateCell();
 
-                                    replyToExecutor(__instance, "Sucessfully gave " + item[2] + " " + newItemName);
+                                    replyToExecutor(__instance, "Sucessfully gave " + args[2] + " " + newItemName);
                                     return;
                                 }
                             }
