@@ -42,18 +42,18 @@ namespace GiveItems.Patches
                     if (!InventoryUI.Instance.IsInventoryFull()){
                         // Cells are walked in order. The first empty cell or the first stack with
                         // the same id takes the amount, and then the loop stops.
-                        foreach (InventoryCell i in InventoryUI.Instance.cells){
-                            if (i.currentItem == null){
-                                i.currentItem = copyWithAmount(ItemManager.Instance.allItems[int.Parse(args[1])], int.Parse(args[2]));
-                                i.UpdateCell();
+                        foreach (InventoryCell cell in InventoryUI.Instance.cells){
+                            if (cell.currentItem == null){
+                                cell.currentItem = copyWithAmount(ItemManager.Instance.allItems[int.Parse(args[1])], int.Parse(args[2]));
+                                cell.UpdateCell();
 
                                 replyToExecutor(__instance, "Sucessfully gave " + args[2] + " " + ItemManager.Instance.allItems[int.Parse(args[1])].name);
                                 break;
                             }
                             else{
-                                if (i.currentItem.id == int.Parse(args[1])){
-                                    i.currentItem.amount += int.Parse(args[2]);
-                                    i.UpdateCell();
+                                if (cell.currentItem.id == int.Parse(args[1])){
+                                    cell.currentItem.amount += int.Parse(args[2]);
+                                    cell.UpdateCell();
 
                                     replyToExecutor(__instance, "Sucessfully gave " + args[2] + " " + ItemManager.Instance.allItems[int.Parse(args[1])].name);
                                     break;
@@ -76,18 +76,18 @@ namespace GiveItems.Patches
                 string newItemName = args[1].Replace("_", " "); // Simple_Bato_Wrench => Simple Bato Wrench
                 try{
                     if (!InventoryUI.Instance.IsInventoryFull()){
-                        foreach (InventoryCell i in InventoryUI.Instance.cells){ // Search for the item
-                            if (i.currentItem == null){
+                        foreach (InventoryCell cell in InventoryUI.Instance.cells){ // Search for the item
+                            if (cell.currentItem == null){
                                 // The catalogue is searched by name, ignoring case. If nothing
                                 // matches, the cell stays empty and the loop goes on to the next cell.
-                                foreach (InventoryItem j in ItemManager.Instance.allItems.Values){
-                                    if (j.name.ToLower() == newItemName.ToLower()){
-                                        i.currentItem = copyWithAmount(j, int.Parse(args[2]));
+                                foreach (InventoryItem catalogueItem in ItemManager.Instance.allItems.Values){
+                                    if (catalogueItem.name.ToLower() == newItemName.ToLower()){
+                                        cell.currentItem = copyWithAmount(catalogueItem, int.Parse(args[2]));
                                         break;
                                     }
                                 }
-                                if (i.currentItem != null){
-                                    i.UpdateCell();
+                                if (cell.currentItem != null){
+                                    cell.UpdateCell();
 
                                     replyToExecutor(__instance, "Sucessfully gave " + args[2] + " " + newItemName);
                                     return;
@@ -96,9 +96,9 @@ namespace GiveItems.Patches
                             else{
                                 // A stack is topped up when its name matches, ignoring case, rather
                                 // than its id.
-                                if (i.currentItem.name.ToLower() == newItemName.ToLower()){
-                                    i.currentItem.amount += int.Parse(args[2]);
-                                    i.UpdateCell();
+                                if (cell.currentItem.name.ToLower() == newItemName.ToLower()){
+                                    cell.currentItem.amount += int.Parse(args[2]);
+                                    cell.UpdateCell();
 
                                     replyToExecutor(__instance, "Sucessfully gave " + args[2] + " " + newItemName);
                                     return;
