@@ -30,9 +30,9 @@ namespace GiveItems.Patches
             }
         }
 
-        private static void giveItem(ChatBox __instance, string[] args){
+        private static void giveItem(ChatBox chatBox, string[] args){
             if (args.Length < 2){ // No id or name was given
-                replyToExecutor(__instance, "This item doesnt exist! (/giveitem id amount)");
+                replyToExecutor(chatBox, "This item doesnt exist! (/giveitem id amount)");
                 return;
             }
             // Only the first character of the second word picks the mode: a digit means an item
@@ -47,7 +47,7 @@ namespace GiveItems.Patches
                                 cell.currentItem = copyWithAmount(ItemManager.Instance.allItems[int.Parse(args[1])], int.Parse(args[2]));
                                 cell.UpdateCell();
 
-                                replyToExecutor(__instance, "Sucessfully gave " + args[2] + " " + ItemManager.Instance.allItems[int.Parse(args[1])].name);
+                                replyToExecutor(chatBox, "Sucessfully gave " + args[2] + " " + ItemManager.Instance.allItems[int.Parse(args[1])].name);
                                 break;
                             }
                             else{
@@ -55,21 +55,21 @@ namespace GiveItems.Patches
                                     cell.currentItem.amount += int.Parse(args[2]);
                                     cell.UpdateCell();
 
-                                    replyToExecutor(__instance, "Sucessfully gave " + args[2] + " " + ItemManager.Instance.allItems[int.Parse(args[1])].name);
+                                    replyToExecutor(chatBox, "Sucessfully gave " + args[2] + " " + ItemManager.Instance.allItems[int.Parse(args[1])].name);
                                     break;
                                 }
                             }
                         }
                     }
                     else{
-                        replyToExecutor(__instance, "Your inventory is full!");
+                        replyToExecutor(chatBox, "Your inventory is full!");
                     }
                 }
                 catch (System.Exception e) when (e is System.NullReferenceException || e is System.Collections.Generic.KeyNotFoundException){ // An id missing from the catalogue, or a null item: the item doesnt exist!
-                    replyToExecutor(__instance, "This item doesnt exist! (/giveitem id amount)");
+                    replyToExecutor(chatBox, "This item doesnt exist! (/giveitem id amount)");
                 }
                 catch{
-                    replyToExecutor(__instance, "Invalid integer put for amount! (/giveitem id amount)");
+                    replyToExecutor(chatBox, "Invalid integer put for amount! (/giveitem id amount)");
                 }
             }
             else{ // If its a string
@@ -89,7 +89,7 @@ namespace GiveItems.Patches
                                 if (cell.currentItem != null){
                                     cell.UpdateCell();
 
-                                    replyToExecutor(__instance, "Sucessfully gave " + args[2] + " " + newItemName);
+                                    replyToExecutor(chatBox, "Sucessfully gave " + args[2] + " " + newItemName);
                                     return;
                                 }
                             }
@@ -100,27 +100,27 @@ namespace GiveItems.Patches
                                     cell.currentItem.amount += int.Parse(args[2]);
                                     cell.UpdateCell();
 
-                                    replyToExecutor(__instance, "Sucessfully gave " + args[2] + " " + newItemName);
+                                    replyToExecutor(chatBox, "Sucessfully gave " + args[2] + " " + newItemName);
                                     return;
                                 }
                             }
                         }
-                        replyToExecutor(__instance, "This item doesnt exist! (/giveitem Item_Name amount)");
+                        replyToExecutor(chatBox, "This item doesnt exist! (/giveitem Item_Name amount)");
                     }
                     else{
-                        replyToExecutor(__instance, "Your inventory is full!");
+                        replyToExecutor(chatBox, "Your inventory is full!");
                     }
                 }
                 catch{
-                    replyToExecutor(__instance, "Invalid integer put for amount! (/giveitem Item_Name amount)");
+                    replyToExecutor(chatBox, "Invalid integer put for amount! (/giveitem Item_Name amount)");
                 }
             }
         }
 
-        private static void replyToExecutor(ChatBox __instance, string message){
+        private static void replyToExecutor(ChatBox chatBox, string message){
             // The reply is wrapped in Unity rich-text color tags and labelled with the add-on
             // name.
-            __instance.AppendMessage(-1, "<color=white> [ Give Items ]: " + message + "</color>", "");
+            chatBox.AppendMessage(-1, "<color=white> [ Give Items ]: " + message + "</color>", "");
         }
 
         private static InventoryItem copyWithAmount(InventoryItem item, int amount){
